@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Opening02 : MonoBehaviour {
+	
+	public Opening m_op;
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	// ここでアニメーションが終了
+	public void onEndAnimation(){
+		// アニメーションを止める
+		Animator anim = GetComponent<Animator>();
+		anim.speed = 0; // これで止まる
+		
+		// 次に進める
+		m_op.gotoNext();
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class SingletonAlertBehaviour<T> : MonoBehaviour 
+	where T : SingletonAlertBehaviour<T>
+{
+
+	protected static T instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if( instance == null )
+			{
+				instance = (T)FindObjectOfType(typeof(T));
+				if (instance == null)
+				{
+					Instantiate (Resources.Load ("alert/AlertLink"));
+				}
+			}
+			return instance;
+		}
+	}
+
+	protected void Awake()
+	{
+		CheckInstance();
+	}
+
+	protected bool CheckInstance()
+	{
+		if( instance == null )
+		{
+			instance = (T)this;
+			return true;
+		}
+		else if( Instance == this )
+		{
+			return true;
+		}
+		UnityEngine.Object.Destroy (this);
+		return false;
+	}
+
+}
