@@ -45,5 +45,6 @@ public class Main : MonoBehaviour {
 	}
 	
 	void gotoTop(){
+		SceneEffect.endEffect("top");
 	}
 }

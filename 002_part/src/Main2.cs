@@ -27,5 +27,6 @@ public class Main2 : MonoBehaviour {
 	}
 	
 	void gotoTop(){
+		SceneEffect.endEffect("top");
 	}
 }

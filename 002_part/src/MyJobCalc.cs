@@ -67,7 +67,7 @@ public class MyJobCalc : MonoBehaviour {
 					// 5個以上あったら抜ける
 				}else{
 					// 次のGradeとクリア回数で比較してみる
-					last = clearList[startCnt2];
+					last = clearList[cnt];
 					
 					int cnt3 = startCnt2;
 					for(int i=cnt; i<clearList.Length; i++){

@@ -17,7 +17,7 @@ public class Opening : MonoBehaviour {
 		// BGM
 		SingletonBGMBehaviour<BGMManager>.Instance.PlayBGM("OPBGM");
 
-		SceneEffect2.startEffect (onFinishStartEffect);
+		SceneEffect.startEffect (onFinishStartEffect);
 
 		print(GoogleAnalyticsKey.OPENING);
 
@@ -56,6 +56,6 @@ public class Opening : MonoBehaviour {
 	// トップに戻る
 	public void gotoTop(){
 		// メニューに戻る
-		SceneEffect2.endEffect("top");
+		SceneEffect.endEffect("top");
 	}
 }
