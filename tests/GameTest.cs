@@ -12,7 +12,7 @@ public abstract class GameTest : IDisposable
 {
 	protected GameTest()
 	{
-		Host.DataPath(Path.Combine(Path.GetTempPath(), "jcollection-tests"));
+		Host.DataPath(Path.Combine(Path.GetTempPath(), "jcollection-tests-" + Environment.ProcessId));
 		Host.Reset();
 		Scenes.Register();
 		TempData.stageSelectMode = TempData.SELECT_MODE_STORY;
