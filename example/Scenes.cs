@@ -50,22 +50,20 @@ public static class Scenes
 			o.AddComponent<BGMManager>().BGMList = new[] { "OPBGM", "menuBGM", "gameBGM" }.Select(n => Clip(n, 60)).ToList();
 			return o;
 		}));
-		Host.Prefab("alert/AlertAction", Host.Asset(() =>
+		Alert<AlertAction>("AlertAction", a => a.ok, a => a.close);
+		Alert<AlertLink>("AlertLink", a => a.ok, a => a.close);
+	}
+
+	/// <summary>An alert prefab: its "UI Root" (hidden) with OK and Close buttons.</summary>
+	static void Alert<T>(string name, Func<T, EventDelegate.Callback> ok, Func<T, EventDelegate.Callback> close) where T : Component
+	{
+		Host.Prefab("alert/" + name, Host.Asset(() =>
 		{
-			var o = new GameObject("AlertAction");
-			AlertAction a = o.AddComponent<AlertAction>();
+			var o = new GameObject(name);
+			T alert = o.AddComponent<T>();
 			Node(o, "UI Root").SetActive(false);
-			Button(o, "UI Root/OK Button", a.ok);
-			Button(o, "UI Root/Close Button", a.close);
-			return o;
-		}));
-		Host.Prefab("alert/AlertLink", Host.Asset(() =>
-		{
-			var o = new GameObject("AlertLink");
-			AlertLink a = o.AddComponent<AlertLink>();
-			Node(o, "UI Root").SetActive(false);
-			Button(o, "UI Root/OK Button", a.ok);
-			Button(o, "UI Root/Close Button", a.close);
+			Button(o, "UI Root/OK Button", ok(alert));
+			Button(o, "UI Root/Close Button", close(alert));
 			return o;
 		}));
 	}
