@@ -134,7 +134,7 @@ public static class Host
 	{
 		if (!additive)
 		{
-			foreach (GameObject o in objects.Where(o => !o.transform.Tree().Any(t => t.go.keep) && !root(o).keep).ToList()) DestroyNow(o);
+			foreach (GameObject o in objects.Where(o => !root(o).keep).ToList()) DestroyNow(o);
 			routines.RemoveAll(r => !r.owner); invokes.RemoveAll(t => !t.owner); destroys.RemoveAll(t => !t.target);
 			Application.loadedLevelName = name;
 		}
