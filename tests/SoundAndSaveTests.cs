@@ -14,18 +14,18 @@ public class SoundAndSaveTests : GameTest
 	}
 
 	static GameObject Root { get { return GameObject.Find("UI Root") ?? Scenes.Node(null, "UI Root"); } }
-	public static GameObject N(string path, params Type[] components) { return Scenes.Node(Root, path, components); }
-	public static T UI<T>(string path) where T : Component { return N(path).AddComponent<T>(); }
-	public static GameObject B(string path, EventDelegate.Callback onClick) { return Scenes.Button(Root, path, onClick); }
-	public static void Click(string path) { Host.Click(Obj("UI Root/" + path)); }
+	internal static GameObject N(string path, params Type[] components) { return Scenes.Node(Root, path, components); }
+	internal static T UI<T>(string path) where T : Component { return N(path).AddComponent<T>(); }
+	internal static GameObject B(string path, EventDelegate.Callback onClick) { return Scenes.Button(Root, path, onClick); }
+	internal static void Click(string path) { Host.Click(Obj("UI Root/" + path)); }
 	/// <summary>Which of these objects (paths under UI Root, by spaces) are shown.</summary>
-	public static string Shown(string paths) { return string.Join(" ", paths.Split(' ').Where(p => Obj("UI Root/" + p)?.activeSelf == true)); }
-	public static string Sprites(string paths) { return string.Join(" ", paths.Split(' ').Select(p => Obj("UI Root/" + p).GetComponent<UISprite>().spriteName)); }
-	public static string SE() { return string.Join(",", SEManager.Instance.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name)); }
-	public static string Music() { AudioSource a = BGMManager.Instance.GetComponent<AudioSource>(); return a.isPlaying ? a.clip.name : ""; }
-	public static bool Loaded(string name) { return Host.RunUntil(() => Application.loadedLevelName == name, 25); }
+	internal static string Shown(string paths) { return string.Join(" ", paths.Split(' ').Where(p => Obj("UI Root/" + p)?.activeSelf == true)); }
+	internal static string Sprites(string paths) { return string.Join(" ", paths.Split(' ').Select(p => Obj("UI Root/" + p).GetComponent<UISprite>().spriteName)); }
+	internal static string SE() { return string.Join(",", SEManager.Instance.GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name)); }
+	internal static string Music() { AudioSource a = BGMManager.Instance.GetComponent<AudioSource>(); return a.isPlaying ? a.clip.name : ""; }
+	internal static bool Loaded(string name) { return Host.RunUntil(() => Application.loadedLevelName == name, 25); }
 	/// <summary>Opens a screen, clicks these buttons, lets the fade end: the screen now shown.</summary>
-	public static string Go(string scene, params string[] clicks)
+	internal static string Go(string scene, params string[] clicks)
 	{
 		Application.LoadLevel(scene);
 		Host.Run(1);
