@@ -263,7 +263,7 @@ public static class Host
 			foreach (object e in list) copy.Add(remap(e, map));
 			return copy;
 		}
-		if (value.GetType().IsClass && (value.GetType().IsSerializable || value is EventDelegate))
+		if (value.GetType().IsClass && (value.GetType().IsDefined(typeof(SerializableAttribute), false) || value is EventDelegate))
 		{
 			object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
 			map[value] = copy;
