@@ -8,7 +8,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -100,11 +100,8 @@ namespace UnityEngine
 		static void set(string key, object value) { prefs()[key] = JsonSerializer.SerializeToElement(value); }
 		public static void SetInt(string key, int value) { set(key, value); }
 		public static void SetFloat(string key, float value) { set(key, value); }
-		public static void SetString(string key, string value) { set(key, value); }
 		public static int GetInt(string key, int defaultValue = 0) { JsonElement e; return prefs().TryGetValue(key, out e) ? e.GetInt32() : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0f) { JsonElement e; return prefs().TryGetValue(key, out e) ? e.GetSingle() : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { JsonElement e; return prefs().TryGetValue(key, out e) ? e.GetString() : defaultValue; }
-		public static bool HasKey(string key) { return prefs().ContainsKey(key); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -152,13 +149,10 @@ namespace UnityEngine
 	public class WWW
 	{
 		public readonly byte[] bytes;
-		public readonly string error;
 		public WWW(string url)
 		{
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
-			if (File.Exists(path)) bytes = File.ReadAllBytes(path);
-			else { bytes = new byte[0]; error = "not found: " + url; }
+			bytes = File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
 		}
-		public bool isDone { get { return true; } }
 	}
 }
