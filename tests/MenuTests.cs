@@ -182,8 +182,12 @@ public class MenuTests : GameTest
 		Assert.True(Loaded("game_story_opening"));
 		Assert.Equal(2, TempData.storyNo);
 
+		TempData.retryFlag = true;
 		Assert.Equal("stage2_3", Go("game_select_story", "Mission2", "Dialog/Yes"));
 		Assert.Equal(new[] { 2, 3, 1 }, new[] { TempData.startStageNo, TempData.stageNo, TempData.stageCnt });
+		Assert.False(TempData.retryFlag);
+		SaveData.saveMission(2, 2, 5);
+		Assert.Equal("game_story_opening", Go("game_select_story", "Mission2"));
 		Assert.Equal("game_select_stage", Go("game_select_story", "Stage"));
 		Assert.Equal("top", Go("game_select_story", "Top"));
 	}

@@ -149,16 +149,25 @@ public class MyJobTests : GameTest
 		SaveData.saveMyJobLastDate(today);
 		string file = AndroidLib.getShareImageDir() + "/share21.jpg";
 		Directory.CreateDirectory(AndroidLib.getShareImageDir());
+		byte[] before = File.Exists(file) ? File.ReadAllBytes(file) : null;
 		File.Delete(file);
-		Application.LoadLevel("myjob");
-		Host.Run(1);
-		Func<string> share = () => Output(() => { Host.Click(Res("Share")); Host.Run(2); }).Trim();
-		string shared = "example.app.jcollection.MainActivity.m.share(マイ職業は「ペトリオット」！ #自衛隊, http://share.example/share/04_06_share.html, file://" + file + ")";
-		Assert.Equal(shared, share());
-		Assert.Equal(File.ReadAllBytes(Application.streamingAssetsPath + "/MyJob/share/share21.jpg"), File.ReadAllBytes(file));
-		File.WriteAllBytes(file, new byte[1]);
-		Assert.Equal(shared, share());
-		Assert.Single(File.ReadAllBytes(file));
+		try
+		{
+			Application.LoadLevel("myjob");
+			Host.Run(1);
+			Func<string> share = () => Output(() => { Host.Click(Res("Share")); Host.Run(2); }).Trim();
+			string shared = "example.app.jcollection.MainActivity.m.share(マイ職業は「ペトリオット」！ #自衛隊, http://share.example/share/04_06_share.html, file://" + file + ")";
+			Assert.Equal(shared, share());
+			Assert.Equal(File.ReadAllBytes(Application.streamingAssetsPath + "/MyJob/share/share21.jpg"), File.ReadAllBytes(file));
+			File.WriteAllBytes(file, new byte[1]);
+			Assert.Equal(shared, share());
+			Assert.Single(File.ReadAllBytes(file));
+		}
+		finally
+		{
+			File.Delete(file);
+			if (before != null) File.WriteAllBytes(file, before);
+		}
 	}
 
 	[Fact]

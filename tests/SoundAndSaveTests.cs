@@ -83,7 +83,10 @@ public class SoundAndSaveTests : GameTest
 		Assert.Equal("BGM_ON_ACTIVE SE_OFF_ACTIVE", Shown(Marks));
 		Click("BGM_ON");
 		Assert.Equal("", SE());
+		Click("SE_ON");
+		Host.Run(40);
 		Click("Top");
+		Assert.Equal("se_btn", SE());
 		Assert.True(Loaded("top"));
 	}
 

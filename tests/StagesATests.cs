@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -202,9 +203,14 @@ public class StagesATests : GameTest
 		Go(1, 3);
 		p = Obj("World/Player");
 		Assert.True(Host.RunUntil(() => Obj("World/Enemy(Clone)") != null, 20));
+		Func<string> timeLeft = () => string.Join(" ", Obj("UI Root/Panel/TimerWindow").GetComponentsInChildren<UISprite>().Select(s => s.spriteName));
 		Trigger(p, Obj("World/Enemy(Clone)/body"));
+		string atHit = timeLeft();
 		AssertGameOver(40);
 		Assert.Equal(CharaState.DEAD, p.GetComponent<Animator>().GetInteger("no"));
+		Obj("UI Root/Panel/GameOverWindow/GameOverLabel").SendMessage("startText");
+		Assert.True(Obj("UI Root/Panel/GameOverWindow/GameOverLabel/zannen").activeSelf);
+		Assert.Equal(atHit, timeLeft());
 	}
 
 	[Fact]

@@ -81,6 +81,7 @@ public class GameSelectStory : MonoBehaviour {
 		List<int> data = SaveData.loadMission(selectMissionNo);
 		TempData.startStageNo = data[0];
 		TempData.stageCnt = data[1];
+		TempData.retryFlag = false;
 		
 		if(TempData.startStageNo == 1){
 			TempData.stageArray[0] = 1;

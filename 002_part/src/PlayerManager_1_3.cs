@@ -26,6 +26,7 @@ public class PlayerManager_1_3 : MonoBehaviour
 		if(c.gameObject.tag == "enemy")
 		{
 			isOver = true;
+			SingletonMonoBehaviour<TimerController>.Instance.pause();
 			SingletonMonoBehaviour<GameController_1_3>.Instance.gameOver();
 		}
 		if(c.gameObject.tag == "goal")

@@ -77,6 +77,11 @@ public static class SaveData {
 	}
 
 	public static void saveMission(int storyNo, int startStageNo, int stageCnt){
+		//全ステージを終えたミッションは途中経過を残さない
+		if(stageCnt >= (storyNo < 4 ? 5 : 6)){
+			startStageNo = 0;
+			stageCnt = 0;
+		}
 		PlayerPrefs.SetInt("mission" + storyNo + "_start", startStageNo);
 		PlayerPrefs.SetInt("mission" + storyNo + "_cnt", stageCnt);
 		PlayerPrefs.Save();
