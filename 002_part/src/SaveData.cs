@@ -53,13 +53,19 @@ public static class SaveData {
 	}
 
 	/// <summary>
-	/// 全21ステージの情報（ミッション1～3は5ステージ、ミッション4は6ステージ）
+	/// ミッションのステージ数（ミッション1～3は5ステージ、ミッション4は6ステージ）
+	/// </summary>
+	public static int getStageNum(int storyNo){
+		return storyNo < 4 ? 5 : 6;
+	}
+
+	/// <summary>
+	/// 全21ステージの情報
 	/// </summary>
 	public static StageInfo[] loadAllStageInfo(){
 		List<StageInfo> list = new List<StageInfo>();
 		for(int storyNo = 1; storyNo <= 4; storyNo++){
-			int stageNum = storyNo < 4 ? 5 : 6;
-			for(int stageNo = 1; stageNo <= stageNum; stageNo++){
+			for(int stageNo = 1; stageNo <= getStageNum(storyNo); stageNo++){
 				list.Add(loadStageInfo(storyNo, stageNo));
 			}
 		}
@@ -78,7 +84,7 @@ public static class SaveData {
 
 	public static void saveMission(int storyNo, int startStageNo, int stageCnt){
 		//全ステージを終えたミッションは途中経過を残さない
-		if(stageCnt >= (storyNo < 4 ? 5 : 6)){
+		if(stageCnt >= getStageNum(storyNo)){
 			startStageNo = 0;
 			stageCnt = 0;
 		}

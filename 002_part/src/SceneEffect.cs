@@ -52,8 +52,7 @@ public class SceneEffect : MonoBehaviour {
 			name = TempData.currentStage;
 		}else if(name == "next"){
 			TempData.stageCnt++;
-			//ミッション1～3は5ステージ、ミッション4は6ステージ
-			if(TempData.stageCnt >= (TempData.storyNo < 4 ? 5 : 6)){
+			if(TempData.stageCnt >= SaveData.getStageNum(TempData.storyNo)){
 				name = "game_story_ending";
 			}else{
 				TempData.retryFlag = false;
