@@ -148,6 +148,8 @@ public class MyJobTests : GameTest
 		SaveData.saveMyJobNo(21);
 		SaveData.saveMyJobLastDate(today);
 		string file = AndroidLib.getShareImageDir() + "/share21.jpg";
+		List<string> made = new List<string>();
+		for (string dir = AndroidLib.getShareImageDir(); !Directory.Exists(dir); dir = Path.GetDirectoryName(dir)) made.Add(dir);
 		Directory.CreateDirectory(AndroidLib.getShareImageDir());
 		byte[] before = File.Exists(file) ? File.ReadAllBytes(file) : null;
 		File.Delete(file);
@@ -167,6 +169,7 @@ public class MyJobTests : GameTest
 		{
 			File.Delete(file);
 			if (before != null) File.WriteAllBytes(file, before);
+			made.ForEach(dir => Directory.Delete(dir));
 		}
 	}
 
