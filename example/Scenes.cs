@@ -155,14 +155,13 @@ public static class Scenes
 	/// <summary>Stage 3-2: the weapons crew loads the missile the pilot asks for.</summary>
 	public static void Stage3_2()
 	{
-		StageUI(60);
-		GameObject world;
+		GameObject ui = StageUI(60), world;
 		GameController_3_2 gc = Controller<GameController_3_2>(out world);
 		foreach (string n in new[] { "3-2_missile_want", "3-2_missile_touch", "3-2_missile_lift" }) Node(world, n, typeof(Animator), typeof(Missile_3_2));
 		foreach (string n in new[] { "3-2_human_left", "3-2_human_right", "3-2_human_back" }) Node(world, n, typeof(Animator), typeof(Human_3_2));
 		Node(world, "3-2_fukidashi");
 		gc.world = world;
-		gc.scrollBar = Node(null, "UI Root/ScrollBar", typeof(UISlider));
+		gc.scrollBar = Node(ui, "ScrollBar", typeof(UISlider));
 		Tagged(world, "Player", "Player", typeof(PlayerManager_3_2));
 	}
 

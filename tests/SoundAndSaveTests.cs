@@ -116,13 +116,16 @@ public class SoundAndSaveTests : GameTest
 		foreach (string n in new[] { "se_go", "se_kira", "se_da" }) se.PlaySE(n);
 		Assert.Equal("se_go,se_kira", playing());
 		se.SoundOff();
+		se.MaxSE = 3;
+		se.PlaySE("se_da");
+		Assert.Equal("se_go,se_kira,se_da", playing());
 		Assert.All(sources(), a => Assert.Equal(0f, a.volume));
 		se.SoundOn();
 		Assert.All(sources(), a => Assert.Equal(1f, a.volume));
 		se.StopSE();
-		Assert.Equal("-,-", playing());
+		Assert.Equal("-,-,-", playing());
 		se.PlaySE("se_da");
-		Assert.Equal("se_da,-", playing());
+		Assert.Equal("se_da,-,-", playing());
 	}
 
 	[Fact]

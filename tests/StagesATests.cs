@@ -203,6 +203,9 @@ public class StagesATests : GameTest
 		Go(1, 3);
 		p = Obj("World/Player");
 		Assert.True(Host.RunUntil(() => Obj("World/Enemy(Clone)") != null, 20));
+		p.transform.position = new Vector3(-20, p.transform.position.y);
+		Host.Run(1000);
+		Assert.Equal(6, Obj("World").transform.Cast<Transform>().Count(t => t.name == "Enemy(Clone)"));
 		Func<string> timeLeft = () => string.Join(" ", Obj("UI Root/Panel/TimerWindow").GetComponentsInChildren<UISprite>().Select(s => s.spriteName));
 		Trigger(p, Obj("World/Enemy(Clone)/body"));
 		string atHit = timeLeft();

@@ -82,6 +82,7 @@ public class ToolsTests : GameTest
 		File.Delete(file);
 		status.param.t1 = new Vector3(4, 5);
 		status.param.t3 = new Vector3(1, 2, 3);
+		Assert.Equal(new Vector3(1, 2, 3), status.loadParam(3));
 		Host.ClickGUI("Save");
 		Host.Run(1);
 		Assert.True(File.Exists(file));

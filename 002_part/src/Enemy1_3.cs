@@ -6,7 +6,7 @@ public class Enemy1_3 : MonoBehaviour
 	public float speed = 1f;                    
 	
 	private float euler = 0;
-	private float rotateSpeed = Random.Range(0.0f,3.0f);
+	private float rotateSpeed;
 	
 	private GameObject parent;
 
@@ -16,6 +16,7 @@ public class Enemy1_3 : MonoBehaviour
 	{
 		parent = this.gameObject.transform.parent.gameObject;
 		euler = Random.Range(0,360);
+		rotateSpeed = Random.Range(0.0f,3.0f);
 	}
 	
 

@@ -33,7 +33,7 @@ public class GameController_1_3 : SingletonMonoBehaviour<GameController_1_3>
 	
 	private bool trainingMode=true;
 	
-	private void Awake_(){
+	private void Awake(){
 		StageInfo info = SaveData.loadStageInfo(1, 3);
 		if(info.clearCount != 0)trainingMode = false;		
 
@@ -142,6 +142,7 @@ public class GameController_1_3 : SingletonMonoBehaviour<GameController_1_3>
 			Vector3 pos = launchPos.transform.position;
 	    	g.transform.position = pos;
 			g.transform.parent = world.transform;
+			launchCount++;
 		}
 	}
 	public void LaunchUpsideShot()

@@ -34,7 +34,7 @@ public class GameController_3_3 : SingletonMonoBehaviour<GameController_3_3>
 
 
 	private bool trainingMode = true;
-	private void Awake_(){
+	private void Awake(){
 		StageInfo stage = SaveData.loadStageInfo(3,3);//ステージ3-3の情報を取得
 		if(stage.clearCount != 0) {
 			trainingMode = false;//クリアフラグが立っていたら、訓練モードは終了

@@ -185,10 +185,9 @@ public class GameController_3_4 : SingletonMonoBehaviour<GameController_3_4> {
             // タップ判定
             if( !isShowingStartWindow && Input.GetMouseButtonDown(0) ) {
 
-                boostAction();
                 if(isReady) {
 
-                
+                    boostAction();
                 }
 
             }

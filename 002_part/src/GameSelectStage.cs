@@ -138,7 +138,7 @@ public class GameSelectStage : MonoBehaviour {
 		Debug.Log(stageNo);
 
 
-		for(int i=1;i<=6;i++)
+		for(int i=1;i<=m_itemList.Length;i++)
 		{
 			SelectStageItem item = m_itemList[i-1].GetComponent<SelectStageItem>();
 			Destroy(item.GetComponent<Btn>());

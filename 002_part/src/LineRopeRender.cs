@@ -152,7 +152,7 @@ public class LineRopeRender: MonoBehaviour {
 
 	void DestroyRope(){
 		rope = false;
-		for (int i = 0; i < joints.Length-1; i++) {
+		for (int i = 0; i < joints.Length; i++) {
 			Destroy(joints[i]);
 		}
 		segmentPos = new Vector3[0];

@@ -16,6 +16,8 @@ public class SECollection : SingletonMonoBehaviour<SECollection> {
 	Dictionary <string, AudioClip> seDict;
 	//SEをONにするかどうか
 	bool SE_On;
+	//SEの音量（SoundOn/SoundOffで切り替え、新規のSourceにも反映する）
+	float seVolume = 1;
 
 	//SEの最大再生数
 	public int MaxSE = 10;
@@ -70,6 +72,7 @@ public class SECollection : SingletonMonoBehaviour<SECollection> {
 						return;
 					}
 					src = gameObject.AddComponent <AudioSource>();
+					src.volume = seVolume;
 					//後はリストに登録
 					seSources.Add (src);
 				}
@@ -87,10 +90,12 @@ public class SECollection : SingletonMonoBehaviour<SECollection> {
 	}
 
 	public void SoundOn() {
-		seSources.ForEach (s => s.volume = 1);
+		seVolume = 1;
+		seSources.ForEach (s => s.volume = seVolume);
 	}
 
 	public void SoundOff() {
-		seSources.ForEach (s => s.volume = 0);
+		seVolume = 0;
+		seSources.ForEach (s => s.volume = seVolume);
 	}
 }

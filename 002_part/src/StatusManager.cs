@@ -30,7 +30,7 @@ public class StatusManager : SingletonMonoBehaviour<StatusManager> {
 	}
 
 	public Vector3 loadParam(int stageNo){
-		if (!this.loaded) {
+		if (!this.loaded && File.Exists (this.path ())) {
 			this.Load (this.path ());
 		}
 		return param.get (stageNo);
