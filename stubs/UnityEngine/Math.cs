@@ -142,8 +142,11 @@ namespace UnityEngine
 	public static class Random
 	{
 		internal static System.Random rng = new System.Random(0);
+		// as in the engine, a component's constructor (its field initializers) may not draw a random number
+		internal static bool constructing;
 		public static int seed { set { rng = new System.Random(value); } }
-		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+		public static int Range(int min, int max) { Check(); return max <= min ? min : rng.Next(min, max); }
+		public static float Range(float min, float max) { Check(); return min + (float)rng.NextDouble() * (max - min); }
+		static void Check() { if (constructing) throw new InvalidOperationException("Random.Range is not allowed to be called from a MonoBehaviour constructor"); }
 	}
 }

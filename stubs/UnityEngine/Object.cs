@@ -66,7 +66,10 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
-			var c = (Component)Activator.CreateInstance(type);
+			UnityEngine.Random.constructing = true;
+			Component c;
+			try { c = (Component)Activator.CreateInstance(type); }
+			finally { UnityEngine.Random.constructing = false; }
 			c.go = this;
 			components.Add(c);
 			Host.Added(c);
