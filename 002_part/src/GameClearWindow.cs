@@ -27,7 +27,7 @@ public class GameClearWindow : MonoBehaviour {
 		shineEffect = base.gameObject.transform.FindChild("Kirakira/bg_shines").gameObject;
 		linkBtn.SetActive(false);
 		gokou.SetActive(false);
-		if(TempData.stageSelectMode==1)
+		if(TempData.stageSelectMode==TempData.SELECT_MODE_STORY)
 		{
 			UISprite menuBtnSprite = menuBtn.transform.FindChild("Sprite").gameObject.GetComponent<UISprite>();
 			menuBtnSprite.spriteName = "btn_text_backtomenu2";
@@ -38,7 +38,7 @@ public class GameClearWindow : MonoBehaviour {
 	}
 
 	void Start () {
-		if(TempData.stageSelectMode==1)
+		if(TempData.stageSelectMode==TempData.SELECT_MODE_STORY)
 		{
 			nextBtn.SetActive(true);
 		}
@@ -182,7 +182,7 @@ public class GameClearWindow : MonoBehaviour {
 	private bool timeToShowUnlock(){
 		bool flag = false;
 		bool shindanFlag = SaveData.loadShindanFlag();
-		if(shindanFlag == false && TempData.stageSelectMode==1){
+		if(shindanFlag == false && TempData.stageSelectMode==TempData.SELECT_MODE_STORY){
 			StageInfo info1_1 = SaveData.loadStageInfo(1,1);
 			StageInfo info1_2 = SaveData.loadStageInfo(1,2);
 			StageInfo info1_3 = SaveData.loadStageInfo(1,3);
@@ -224,7 +224,7 @@ public class GameClearWindow : MonoBehaviour {
 
 
 	public void gotoStartStage(){
-		if(TempData.stageSelectMode==1)
+		if(TempData.stageSelectMode==TempData.SELECT_MODE_STORY)
 		{
 			SingletonActionBehaviour<AlertAction>.Instance.onOk(gotoStartStageAction);	
 		}else{

@@ -26,7 +26,7 @@ public class GameOverWindow : MonoBehaviour {
 	}
 
 	public void gotoStartStage(){
-		if(TempData.stageSelectMode==1)
+		if(TempData.stageSelectMode==TempData.SELECT_MODE_STORY)
 		{
 			SingletonActionBehaviour<AlertAction>.Instance.onOk(gotoStartStageAction);	
 		}else{

@@ -21,7 +21,7 @@ public class GameSelectStage : MonoBehaviour {
 
     void Start() {
 
-		TempData.stageSelectMode = 2;
+		TempData.stageSelectMode = TempData.SELECT_MODE_STAGE;
 
 		for(int i = 0; i < m_itemList.Length; i++)
 		{

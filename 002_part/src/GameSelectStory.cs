@@ -12,7 +12,7 @@ public class GameSelectStory : MonoBehaviour {
 	// Use this for initialization
 	void Start () {	
 
-		TempData.stageSelectMode = 1;	
+		TempData.stageSelectMode = TempData.SELECT_MODE_STORY;	
 
 		TempData.storyNo = 0;
 

@@ -189,7 +189,7 @@ public class MasterController : SingletonMonoBehaviour<MasterController> {
 		SceneEffect.endEffect("replay");
 	}
 	public void gotoStartStage(){
-		if (TempData.stageSelectMode == 1) {
+		if (TempData.stageSelectMode == TempData.SELECT_MODE_STORY) {
 			SceneEffect.endEffect ("game_select_story");
 		}else {
 			SceneEffect.endEffect ("game_select_stage");
