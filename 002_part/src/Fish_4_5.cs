@@ -17,7 +17,7 @@ public class Fish_4_5 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		animator = gameObject.transform.FindChild("4-5_fish").gameObject.GetComponent<Animator>();
-		state = 0;
+		state = forward;
 
 		collider = gameObject.GetComponent<BoxCollider2D>();
 }

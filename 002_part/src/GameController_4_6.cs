@@ -122,8 +122,8 @@ public class GameController_4_6 : SingletonMonoBehaviour<GameController_4_6>{
 		missileObj.rigidbody2D.WakeUp();
 
 		Vector2 velo;
-		velo.x = Mathf.Cos(batteryEuler* 0.017453293f)* power;
-		velo.y = Mathf.Sin(batteryEuler* 0.017453293f)* power;
+		velo.x = Mathf.Cos(batteryEuler* Mathf.Deg2Rad)* power;
+		velo.y = Mathf.Sin(batteryEuler* Mathf.Deg2Rad)* power;
 
 		missileObj.rigidbody2D.AddForce(velo);
 		
@@ -135,7 +135,7 @@ public class GameController_4_6 : SingletonMonoBehaviour<GameController_4_6>{
 
 		Vector3 missileEuler;
 		missileEuler = new Vector3();
-		missileEuler.z = (batteryEuler*0.017453293f)/Mathf.PI*180f;	// (deg)
+		missileEuler.z = (batteryEuler*Mathf.Deg2Rad)/Mathf.PI*180f;	// (deg)
 
 		missileObj.transform.localEulerAngles = missileEuler;
 

@@ -158,7 +158,7 @@ public class PlayerManager_1_1 : MonoBehaviour
 	
 	public void dead(){
 		isMoving = false;
-		animator.SetInteger ("no", 99);
+		animator.SetInteger ("no", CharaState.DEAD);
 		SingletonMonoBehaviour<GameController_1_1>.Instance.gameOver();
 		gameoverEffect.SetActive(true);
 	}
@@ -173,7 +173,7 @@ public class PlayerManager_1_1 : MonoBehaviour
 	
 	public void gameClear(){
 		isMoving = false;
-		animator.SetInteger ("no", 100);
+		animator.SetInteger ("no", CharaState.CLEAR);
 		SingletonMonoBehaviour<GameController_1_1>.Instance.gameClear();
 		
 	}

@@ -42,7 +42,7 @@ public class PlayerManager_3_3 : MonoBehaviour
 		}
 
 		if( c.gameObject.name == "bridge" && ! c.gameObject.GetComponent<Bridge_3_3>().isSafe() ){
-			animator.SetInteger("no", 99);
+			animator.SetInteger("no", CharaState.DEAD);
 			isMoving = false;
 			TimerController.Instance.pause ();
 			GameController_3_3.Instance.gameOver();
@@ -69,7 +69,7 @@ public class PlayerManager_3_3 : MonoBehaviour
 
 	}
 	public void dead(){
-			animator.SetInteger("no", 99);
+			animator.SetInteger("no", CharaState.DEAD);
 		}
 		public void clearPause(){
 			animator.SetInteger("no", 2);
