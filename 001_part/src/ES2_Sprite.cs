@@ -24,13 +24,13 @@ using UnityEngine;
 
         public override void Write(object data, ES2Writer writer)
         {
-            var _object = (Sprite)data;
-            writer.Write(_object.texture);
-            writer.Write(_object.rect);
-            float pivotX = (-_object.bounds.center.x / (_object.bounds.extents.x)) / 2 + 0.5f;
-            float pivotY = (-_object.bounds.center.y / (_object.bounds.extents.y)) / 2 + 0.5f;
+            var sprite = (Sprite)data;
+            writer.Write(sprite.texture);
+            writer.Write(sprite.rect);
+            float pivotX = (-sprite.bounds.center.x / (sprite.bounds.extents.x)) / 2 + 0.5f;
+            float pivotY = (-sprite.bounds.center.y / (sprite.bounds.extents.y)) / 2 + 0.5f;
 
             writer.Write(new Vector2(pivotX, pivotY));
-            writer.Write((float)_object.textureRect.width / _object.bounds.size.x);
+            writer.Write(sprite.textureRect.width / sprite.bounds.size.x);
         }
     }

@@ -22,20 +22,20 @@ public class ChainAnimation : MonoBehaviour
 
 	void Start()
 	{
-		sprenderer = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>();
+		sprenderer = gameObject.GetComponent<SpriteRenderer>();
         initPosX = gameObject.transform.localPosition.x;
 	}
     void updateChain()
     {
         if(pause)
         {
-            Vector2 temp = (Vector2)gameObject.transform.parent.transform.position;
+            Vector2 temp = gameObject.transform.parent.transform.position;
             temp.x += dist;
             gameObject.transform.parent.transform.position = temp;
         }
         else
         {
-            Vector2 temp = (Vector2)gameObject.transform.parent.transform.position;
+            Vector2 temp = gameObject.transform.parent.transform.position;
             temp.x -= dist;
             gameObject.transform.parent.transform.position = temp;
         }

@@ -177,7 +177,7 @@ public class GameController_1_3 : SingletonMonoBehaviour<GameController_1_3>
 		
 	}
 	public void hideAttentioinTap(){
-		if(trainingMode && (bool)handAttention)
+		if(trainingMode && handAttention)
 		{
 			Destroy(handAttention);
 		}
