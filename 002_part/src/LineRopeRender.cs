@@ -74,9 +74,9 @@ public class LineRopeRender: MonoBehaviour {
 
 		int totaldist = segments - 1;
 
-		Vector3 vector3 = (target.position - transform.position)/totaldist;
+		Vector3 segmentOffset = (target.position - transform.position)/totaldist;
 		for (int i = 1; i < segments; i++) {
-			Vector3 position = (vector3 * i) + transform.position;
+			Vector3 position = (segmentOffset * i) + transform.position;
 			segmentPos[i] = position;
 			AddJointPhysics(i);
 		}
@@ -84,15 +84,15 @@ public class LineRopeRender: MonoBehaviour {
 		CharacterJoint characterJoint = target.gameObject.AddComponent<CharacterJoint>();
 		characterJoint.connectedBody = joints[joints.Length-1].transform.rigidbody;
 		characterJoint.swingAxis = swingAxis;
-		SoftJointLimit lowTwistLimit = characterJoint.lowTwistLimit;
-		lowTwistLimit.limit = this.lowTwistLimit;
-		characterJoint.lowTwistLimit = lowTwistLimit;
-		lowTwistLimit = characterJoint.highTwistLimit;
-		lowTwistLimit.limit = highTwistLimit;
-		characterJoint.highTwistLimit = lowTwistLimit;
-		lowTwistLimit = characterJoint.swing1Limit;
-		lowTwistLimit.limit = swing1Limit;
-		characterJoint.swing1Limit = lowTwistLimit;
+		SoftJointLimit jointLimit = characterJoint.lowTwistLimit;
+		jointLimit.limit = this.lowTwistLimit;
+		characterJoint.lowTwistLimit = jointLimit;
+		jointLimit = characterJoint.highTwistLimit;
+		jointLimit.limit = highTwistLimit;
+		characterJoint.highTwistLimit = jointLimit;
+		jointLimit = characterJoint.swing1Limit;
+		jointLimit.limit = swing1Limit;
+		characterJoint.swing1Limit = jointLimit;
 
                 rope = true;
 	}
@@ -106,15 +106,15 @@ public class LineRopeRender: MonoBehaviour {
 		CharacterJoint characterJoint = joints[n].AddComponent<CharacterJoint>();
 
 		characterJoint.swingAxis = swingAxis;
-		SoftJointLimit lowTwistLimit = characterJoint.lowTwistLimit;
-		lowTwistLimit.limit = this.lowTwistLimit;
-		characterJoint.lowTwistLimit = lowTwistLimit;
-		lowTwistLimit = characterJoint.highTwistLimit;
-		lowTwistLimit.limit = highTwistLimit;
-		characterJoint.highTwistLimit = lowTwistLimit;
-		lowTwistLimit = characterJoint.swing1Limit;
-		lowTwistLimit.limit = swing1Limit;
-		characterJoint.swing1Limit = lowTwistLimit;
+		SoftJointLimit jointLimit = characterJoint.lowTwistLimit;
+		jointLimit.limit = this.lowTwistLimit;
+		characterJoint.lowTwistLimit = jointLimit;
+		jointLimit = characterJoint.highTwistLimit;
+		jointLimit.limit = highTwistLimit;
+		characterJoint.highTwistLimit = jointLimit;
+		jointLimit = characterJoint.swing1Limit;
+		jointLimit.limit = swing1Limit;
+		characterJoint.swing1Limit = jointLimit;
 
 		joints[n].transform.position = segmentPos[n];
 		rigidbody.drag = ropeDrag;

@@ -63,7 +63,7 @@ public class SelectStageItem : MonoBehaviour {
 		}
 	
 		//ストーリー番号とステージ番号からユニット番号を取得
-		int a = this.STAGE_UNIT [info.storyNo-1,info.stageNo-1];
+		int unitNo = this.STAGE_UNIT [info.storyNo-1,info.stageNo-1];
 
 		//番号を2桁の文字列にする
 		string si = (no < 10 ? "0" + no : "" + no);
@@ -76,7 +76,7 @@ public class SelectStageItem : MonoBehaviour {
 		if(m_info.clearCount > 0){
 			job = "job"+ si;
 			name = "job_name" + si;
-			unitImage = "select_stage_panel_unit" + a;
+			unitImage = "select_stage_panel_unit" + unitNo;
 		}else{
 			//クリアしていない場合、クラスを削除により
 			//イベントを初期化していく
